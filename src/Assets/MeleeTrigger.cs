@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class MeleeTrigger : MonoBehaviour
+{
+    public Collider MeleeTriggerBox;
+    private EnemyHealth enemyHealth;
+    public int PlayerMeleeDamage = 50;
+        
+    // Start is called before the first frame update
+    void Start()
+    {
+        enemyHealth = GetComponent<EnemyHealth>();
+        MeleeTriggerBox.enabled = false;
+    }
+
+    void OnTriggerEnter(Collider melee)
+    {
+        if(Input.GetMouseButtonDown(1) && melee.isTrigger && melee.CompareTag("Enemy"))
+        {
+            MeleeTriggerBox.enabled = true;
+            Debug.Log("MELEE");
+            Destroy(GameObject.FindWithTag("Enemy"));
+        }
+    }
+
+    void damage()
+    {
+        enemyHealth.enemyLife -= PlayerMeleeDamage;
+    }
+}
