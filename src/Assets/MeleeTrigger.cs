@@ -19,7 +19,7 @@ public class MeleeTrigger : MonoBehaviour
         {
             MeleeTriggerBox.enabled = true;
             Debug.Log("MELEE");
-            Destroy(GameObject.FindWithTag("Enemy"));
+            Destroy(melee.gameObject);
         }
     }
 
