@@ -39,6 +39,7 @@ public partial class Program
         health = player.AddComponent<Health>();
         health.healthSlider = Make("HealthSlider").AddComponent<Slider>();
         endCanvas = Make("EndCanvas");
+        endCanvas.SetActive(false);
         player.AddComponent<EndGame>().endCanvas = endCanvas;
 
         camera = Make("MainCamera");
@@ -63,14 +64,13 @@ public partial class Program
         Make("TrainWalls", 6, 20).AddComponent<Collider>().size = new Vector3(1, 1, 60);
         Trigger(Make("WinSystem", 0, 40), 10, 2);
         pauseCanvas = Make("PauseCanvas");
+        pauseCanvas.SetActive(false);
         var pause = Make("GameManager").AddComponent<PauseGame>();
         pause.gameObject.AddComponent<GameManager>();
         pause.canvas = pauseCanvas.transform;
         pause.PlayerMovement = player;
         effect = Make("Effect");
         effect.AddComponent<Destory>();
-        pauseCanvas.SetActive(false);
-        endCanvas.SetActive(false);
     }
 
     static GameObject Make(string name, float x = 0, float z = 0, GameObject parent = null)
