@@ -18,20 +18,20 @@ public class JobTests
     [InlineData("Mouse0 60", "enemies 20 at (0.00, 0.00, 14.00), 50|bullets []")]
     [InlineData("Mouse0 60|Mouse0 60", "enemies gone")]
     // infect, infection grows
-    [InlineData("A 48", "viral 15/0 ")]
+    [InlineData("A 48", "viral 15/15 ")]
     [InlineData("A 48|720", "viral 30/")]
-    [InlineData("A 48|Mouse1 480", "viral 18/15 ")]
+    [InlineData("A 48|Mouse1 480", "viral 18/18 ")]
     [InlineData("A 48|Mouse1 13920", "active turn 0 viral 99/")]
     [InlineData("A 48|Mouse1 14000", "gone turn 0 viral 102/")]
     // melee
     [InlineData("Mouse1", "enemies 50 at (0.00, 0.00, 14.00), 50|melee True")]
     [InlineData("Mouse1 31", "melee False")]
-    [InlineData("A 48|Mouse1", "14.00), gone")]
+    [InlineData("A 48|Mouse1 2", "14.00), gone")]
     // pause, win
     [InlineData("Escape|W 60", "t 0.02 player (0.00, 0.00, 0.00) inactive|pause True")]
     [InlineData("Escape|Escape|W 60", "(0.00, 0.00, 5.00) active|pause False")]
-    [InlineData("W 470|W 60", "t 7.72 |end True")]
-    [InlineData("W 470|Escape|Escape|S 60|W 60", "t 9.72 |end True")]
+    [InlineData("W 470|W 60", "t 7.73 |end True")]
+    [InlineData("W 470|Escape|Escape|S 60|W 60", "t 9.73 |end True")]
     // camera, timed removal
     [InlineData("W 60", "camera (0.00, 7.00, -3.49)")]
     [InlineData("W 60|180", "camera (0.00, 7.00, -2.00)")]

@@ -30,7 +30,6 @@ public class Health : MonoBehaviour
             {
                 infected = true;
                 PlayerViral += viralIncrementer;
-                healthSlider.value = currentViral;
                 yield return new WaitForSeconds(8f);
             }
             else
@@ -43,6 +42,7 @@ public class Health : MonoBehaviour
     void Update()
     {
         currentViral = PlayerViral;
+        healthSlider.value = currentViral;
         if(infected && PlayerViral >= 100)
         {
             Destroy(this.gameObject);

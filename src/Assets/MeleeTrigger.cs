@@ -15,7 +15,7 @@ public class MeleeTrigger : MonoBehaviour
 
     void OnTriggerEnter(Collider melee)
     {
-        if(Input.GetMouseButtonDown(1) && melee.isTrigger && melee.CompareTag("Enemy"))
+        if(MeleeTriggerBox.enabled && melee.isTrigger && melee.CompareTag("Enemy"))
         {
             MeleeTriggerBox.enabled = true;
             Debug.Log("MELEE");

@@ -228,8 +228,8 @@ public static class Engine
         var fresh = scene.FindAll(g => g.activeInHierarchy && !g.started);
         fresh.ForEach(g => { g.started = true; Send(g, "Awake"); });
         fresh.ForEach(g => Send(g, "Start"));
-        scene.FindAll(g => g.activeInHierarchy).ForEach(g => Send(g, "Update"));
         Physics();
+        scene.FindAll(g => g.activeInHierarchy).ForEach(g => Send(g, "Update"));
         foreach (var g in scene.FindAll(g => g.activeInHierarchy))
         {
             foreach (var r in g.routines.FindAll(r => r.time <= Time.time))
