@@ -39,22 +39,22 @@ public class EnemyController : MonoBehaviour
             }        
     }
 
-    void OnCollisionEnter(Collision death)
+    void OnCollisionEnter(Collision collision)
     {
-        if(death.collider.gameObject.tag == "Bullet")
+        if(collision.collider.gameObject.tag == "Bullet")
         {
             this.EnemyHealth -= PlayerGunDamage;
         }
 
-        if(EnemyHealth <= 0 && death.collider.gameObject.tag == "Bullet")
+        if(EnemyHealth <= 0 && collision.collider.gameObject.tag == "Bullet")
         {
             Destroy(this.gameObject);
         }
 
     }
-    void OnTriggerEnter(Collider melee)
+    void OnTriggerEnter(Collider other)
     {
-        if (melee.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             lastAffectedTime = Time.time;
             playerHealth.PlayerViral += EnemyDamage;
@@ -62,9 +62,9 @@ public class EnemyController : MonoBehaviour
         }
     }
 
-    void OnTriggerStay(Collider melee)
+    void OnTriggerStay(Collider other)
     {
-        if (melee.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
 
             if (Time.time - lastAffectedTime > minAffectInterval)
@@ -77,9 +77,9 @@ public class EnemyController : MonoBehaviour
 
     }
 
-    void OnTriggerExit(Collider melee)
+    void OnTriggerExit(Collider other)
     {
-        if (melee.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             attacking = false;
         }

@@ -13,13 +13,13 @@ public class MeleeTrigger : MonoBehaviour
         MeleeTriggerBox.enabled = false;
     }
 
-    void OnTriggerEnter(Collider melee)
+    void OnTriggerEnter(Collider other)
     {
-        if(MeleeTriggerBox.enabled && melee.isTrigger && melee.CompareTag("Enemy"))
+        if(MeleeTriggerBox.enabled && other.isTrigger && other.CompareTag("Enemy"))
         {
             MeleeTriggerBox.enabled = true;
             Debug.Log("MELEE");
-            Destroy(melee.gameObject);
+            Destroy(other.gameObject);
         }
     }
 
