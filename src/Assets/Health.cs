@@ -43,7 +43,7 @@ public class Health : MonoBehaviour
     {
         currentViral = PlayerViral;
         healthSlider.value = currentViral;
-        if(infected && PlayerViral >= 100)
+        if(infected && PlayerViral >= maxViralCapacity)
         {
             Destroy(this.gameObject);
         }
