@@ -12,8 +12,7 @@ public class Camera : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 destination;
-        destination = new Vector3();
+        Vector3 destination = new Vector3();
         destination.x = player.position.x;
         destination.z = player.position.z -7;
         destination.y = player.position.y + height;
