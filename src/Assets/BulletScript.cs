@@ -16,7 +16,7 @@ public class BulletScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        maxDistance += 1f * Time.deltaTime;
+        maxDistance += Time.deltaTime;
         if(maxDistance >= 3)
         {
             Destroy(this.gameObject);
